@@ -1,0 +1,51 @@
+using System;
+
+using Teldalor.Simulation;
+using Microsoft.DirectX.DirectDraw;
+using System.Drawing;
+
+namespace Teldalor.UI
+{
+	/// <summary>
+	/// Text label on a form. Text is called on every frame, so the bound value is always current.
+	/// </summary>
+	public class TextBox : Element
+	{
+		public Bind<string> Text;
+		public Font Font;
+		public Color BorderColor, FillColor, TextColor;
+		public bool Transparent;
+		
+		public TextBox(Form form, int x, int y, int dx, int dy)
+			: base(x, y, dx, dy)
+		{
+			form.Children.Add(this);
+			Parent = form;
+			Font = new Font("Arial", 9f);
+			BorderColor = Color.FromArgb(-16776961);
+			FillColor = Color.FromArgb(-16777216);
+			TextColor = Color.FromArgb(-256);
+			Transparent = false;
+		}
+		
+		public override Element Update()
+		{
+			return null;
+		}
+		
+		public override void Render(Microsoft.DirectX.DirectDraw.Surface backSurface)
+		{
+			if (!Transparent)
+			{
+				backSurface.ForeColor = BorderColor;
+				backSurface.FillColor = FillColor;
+				backSurface.DrawRoundedBox(FullX, FullY, (int)FullX + DX, (int)FullY + DY, 5, 5);
+			}
+			IntPtr ptr = backSurface.GetDc();
+			Graphics gfx = Graphics.FromHdc(ptr);
+			// Text is inset 5 pixels from every edge of the box.
+			gfx.DrawString(Text(), Font, new SolidBrush(TextColor), new RectangleF(FullX + 5f, FullY + 5f, DX - 10f, DY - 10f));
+			backSurface.ReleaseDc(ptr);
+		}
+	}
+}
