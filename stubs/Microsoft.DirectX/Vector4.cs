@@ -1,0 +1,20 @@
+// Stand-in for Managed DirectX (Microsoft.DirectX), which is not available here: only what
+// Teldalor.UI3D calls.
+namespace Microsoft.DirectX
+{
+    public struct Vector4
+    {
+        public float X;
+        public float Y;
+        public float Z;
+        public float W;
+
+        public Vector4(float x, float y, float z, float w)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+            W = w;
+        }
+    }
+}
