@@ -99,7 +99,8 @@ namespace UITest
 
             // The frame loop runs inside Load, so the window has to be shown here or the while
             // (Visible) loop would never start.
-            // Under Mono, Show() inside Load leaves the window unmapped; Hide() first makes Show() map it.
+            // Under Mono, Show() inside Load leaves the window unmapped; Hide() first makes Show()
+            // map it.
             Hide();
             Show();
             Activate();

@@ -129,7 +129,6 @@ namespace Microsoft.DirectX.Direct3D
         public void DrawPrimitives(PrimitiveType primitiveType, int startVertex, int primitiveCount)
         {
             int perPrimitive = primitiveType == PrimitiveType.LineList ? 2 : 3;
-            int stride = Marshal.SizeOf(Stream.GetType().GetElementType());
             GCHandle pin = GCHandle.Alloc(Stream, GCHandleType.Pinned);
             try
             {
@@ -146,7 +145,7 @@ namespace Microsoft.DirectX.Direct3D
                             points[i] = new PointF(ReadFloat(vertex, 0), ReadFloat(vertex, 4));
                             offset += 16;
                         }
-                        if ((VertexFormat & VertexFormats.Diffuse) != 0 && i == 0 && offset < stride)
+                        if ((VertexFormat & VertexFormats.Diffuse) != 0 && i == 0)
                             color = Color.FromArgb(Marshal.ReadInt32(vertex, offset));
                     }
                     if (primitiveType == PrimitiveType.LineList)
