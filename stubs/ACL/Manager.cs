@@ -60,14 +60,15 @@ namespace ACL.UI.Manager
                 bool shift = line.StartsWith("shift ");
                 if (shift) line = line.Substring(6);
                 int eq = line.IndexOf('=');
-                if (!int.TryParse(eq < 0 ? line : line.Substring(0, eq), out int n) || n < 1 || n > targets.Count)
+                VNode node = int.TryParse(eq < 0 ? line : line.Substring(0, eq), out int n) && n >= 1 && n <= targets.Count ? targets[n - 1] : null;
+                if (node == null)
                     Console.WriteLine("No node " + line);
                 else if (eq >= 0)
-                    targets[n - 1].Change?.Invoke(line.Substring(eq + 1));
-                else if (targets[n - 1].ExtendedClick != null)
-                    targets[n - 1].ExtendedClick(new ExtendedClick { Shift = shift });
+                    node.Change?.Invoke(line.Substring(eq + 1));
+                else if (node.ExtendedClick != null)
+                    node.ExtendedClick(new ExtendedClick { Shift = shift });
                 else
-                    targets[n - 1].Click?.Invoke();
+                    node.Click?.Invoke();
                 targets = Show(session);
             }
         }

@@ -59,7 +59,7 @@ namespace Microsoft.DirectX.Direct3D
 
     public class VertexBuffer
     {
-        private readonly Array Vertices;
+        internal readonly Array Vertices;
 
         public VertexBuffer(Type typeVertexType, int numVerts, Device device, Usage usage, VertexFormats vertexFormat, Pool pool)
         {
@@ -76,11 +76,6 @@ namespace Microsoft.DirectX.Direct3D
 
         public void Unlock()
         {
-        }
-
-        internal Array Data
-        {
-            get { return (Vertices); }
         }
     }
 
@@ -119,7 +114,7 @@ namespace Microsoft.DirectX.Direct3D
 
         public void SetStreamSource(int streamNumber, VertexBuffer streamData, int offsetInBytes)
         {
-            Stream = streamData.Data;
+            Stream = streamData.Vertices;
         }
 
         /// <summary>

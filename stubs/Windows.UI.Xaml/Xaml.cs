@@ -43,8 +43,7 @@ namespace Windows.UI.Xaml
             string line;
             while (!Current.Exited && (line = Console.ReadLine()) != null)
             {
-                Page page = (Window.Current.Content as Frame)?.Content as Page;
-                Button button = page?.Buttons.FirstOrDefault(b => b.Name == line || Equals(b.Content, line));
+                Button button = Window.Current.Page?.Buttons.FirstOrDefault(b => b.Name == line || Equals(b.Content, line));
                 if (button == null) Console.WriteLine("No button " + line);
                 else button.OnClick();
                 if (!Current.Exited) Window.Current.Activate();
@@ -77,12 +76,17 @@ namespace Windows.UI.Xaml
         public object Content { get; set; }
 
         /// <summary>
+        /// The page shown in the window's frame, if any.
+        /// </summary>
+        internal Page Page => (Content as Frame)?.Content as Page;
+
+        /// <summary>
         /// Prints the buttons of the page shown in the window's frame.
         /// </summary>
         public void Activate()
         {
-            if ((Content as Frame)?.Content is Page page)
-                foreach (Button b in page.Buttons) Console.WriteLine("[" + b.Name + "] " + b.Content);
+            if (Page != null)
+                foreach (Button b in Page.Buttons) Console.WriteLine("[" + b.Name + "] " + b.Content);
         }
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Teldalor.UI3D;
 using Xunit;
 using static Teldalor.Tests.Frames;
@@ -9,15 +10,12 @@ namespace Teldalor.Tests
     {
         private static int Clicks(Button button, params (int x, int y, bool left)[] frames)
         {
+            // Four released frames follow, so that a click that shows up late is counted too.
+            (int x, int y, bool left) last = frames[frames.Length - 1];
             int clicks = 0;
-            foreach ((int x, int y, bool left) f in frames)
+            foreach ((int x, int y, bool left) f in frames.Concat(Enumerable.Repeat((last.x, last.y, false), 4)))
             {
                 Frame(f.x, f.y, f.left);
-                if (button.OnMouseClick) clicks++;
-            }
-            for (int i = 0; i < 4; i++)
-            {
-                Frame(frames[frames.Length - 1].x, frames[frames.Length - 1].y, false);
                 if (button.OnMouseClick) clicks++;
             }
             return (clicks);
