@@ -141,8 +141,13 @@ namespace UITest
             bar1.BorderColor = Color.Red;
             bar1.BackColor = Color.Yellow;
 
-            // The loop ends once the window is closed and no longer Visible. DoEvents keeps window
-            // messages flowing meanwhile.
+            // A user's close only hides the window, and Application.Exit below closes it. Under
+            // Mono, a main form closed inside DoEvents posts its quit there, where DoEvents drops
+            // it, and Application.Exit's quit then goes to the destroyed window.
+            FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; Hide(); } };
+
+            // The loop ends once the window is hidden or closed, no longer Visible. DoEvents keeps
+            // window messages flowing meanwhile.
             while (Visible)
             {
                 Application.DoEvents();
@@ -244,8 +249,8 @@ namespace UITest
             form2.RemoveSimulation();
             text1.RemoveSimulation();
             list1.RemoveSimulation();
-            // Load only reaches here after the window has closed, so the application is ended
-            // explicitly.
+            // Load only reaches here after the window has been hidden or closed, so the application
+            // is ended explicitly.
             Application.Exit();
         }
 
