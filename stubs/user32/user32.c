@@ -39,9 +39,10 @@ static MonoObject *property(MonoObject *obj, const char *name)
 int GetWindowLong(void *hwnd, int index)
 {
     void *args[] = { &hwnd };
-    MonoObject *control = mono_class_from_name(mono_image_loaded("System.Windows.Forms"), "System.Windows.Forms", "Control");
+    MonoObject *klass, *control;
     if (index != GWL_STYLE) return 0;
-    control = mono_runtime_invoke(mono_class_get_method_from_name(control, "FromHandle", 1), NULL, args, NULL);
+    klass = mono_class_from_name(mono_image_loaded("System.Windows.Forms"), "System.Windows.Forms", "Control");
+    control = mono_runtime_invoke(mono_class_get_method_from_name(klass, "FromHandle", 1), NULL, args, NULL);
     if (!control) return 0;
     return *(int *)mono_object_unbox(property(property(control, "CreateParams"), "Style"));
 }
