@@ -180,14 +180,16 @@ namespace UITest
                 MouseDZ = MouseC.Z;
                 // The screen position is rebuilt from deltas and clamped to the primary screen.
                 // For example, on a 1920-wide screen, 1915 + 10 gives 1919. SetCursorPos then
-                // moves the system cursor to match.
+                // moves the system cursor to match, while the window has the focus; else the
+                // position follows the cursor that the user moves elsewhere.
                 MouseScreenX += MouseC.X;
                 MouseScreenY += MouseC.Y;
                 if (MouseScreenX < 0) MouseScreenX = 0;
                 if (MouseScreenX >= Screen.PrimaryScreen.Bounds.Width) MouseScreenX = Screen.PrimaryScreen.Bounds.Width - 1;
                 if (MouseScreenY < 0) MouseScreenY = 0;
                 if (MouseScreenY >= Screen.PrimaryScreen.Bounds.Height) MouseScreenY = Screen.PrimaryScreen.Bounds.Height - 1;
-                SetCursorPos(MouseScreenX, MouseScreenY);
+                if (Focused) SetCursorPos(MouseScreenX, MouseScreenY);
+                else { GetCursorPos(out p); MouseScreenX = p.X; MouseScreenY = p.Y; }
                 // If the conversion fails, MouseX/MouseY keep last frame's values.
                 try
                 {
@@ -225,9 +227,12 @@ namespace UITest
                 {
                     Text = "-";
                 }
-                // Any exception while drawing drops this frame's image; the loop carries on.
+                // Any exception while drawing drops this frame's image; the loop carries on. A lost
+                // device is reset as soon as Direct3D allows it, and frames are dropped until then.
                 try
                 {
+                    int result;
+                    if (!Dev.CheckCooperativeLevel(out result) && result == (int)ResultCode.DeviceNotReset) Dev.Reset(pparams);
                     // Clears to colour 0, depth 1.0 and stencil 0.
                     Dev.Clear(ClearFlags.Target, 0, 1.0f, 0);
                     Dev.BeginScene();
@@ -249,6 +254,7 @@ namespace UITest
             form2.RemoveSimulation();
             text1.RemoveSimulation();
             list1.RemoveSimulation();
+            bar1.RemoveSimulation();
             // Load only reaches here after the window has been hidden or closed, so the application
             // is ended explicitly.
             Application.Exit();

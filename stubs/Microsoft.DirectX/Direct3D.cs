@@ -26,6 +26,10 @@ namespace Microsoft.DirectX.Direct3D
     [Flags]
     public enum PresentFlag { DeviceClip = 1, Video = 2 }
     /// <summary>
+    /// D3DERR_DEVICENOTRESET: the device was lost and can be reset now.
+    /// </summary>
+    public enum ResultCode { DeviceNotReset = unchecked((int)0x88760869) }
+    /// <summary>
     /// Left and Top are 0: text is left- and top-aligned unless Center or VerticalCenter is set.
     /// </summary>
     [Flags]
@@ -57,7 +61,7 @@ namespace Microsoft.DirectX.Direct3D
         public TextureOperation ColorOperation;
     }
 
-    public class VertexBuffer
+    public class VertexBuffer : IDisposable
     {
         internal readonly Array Vertices;
 
@@ -77,6 +81,13 @@ namespace Microsoft.DirectX.Direct3D
         public void Unlock()
         {
         }
+
+        /// <summary>
+        /// The vertices are managed memory, so there is no device memory to give back.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
     public class Device
@@ -85,13 +96,32 @@ namespace Microsoft.DirectX.Direct3D
         public readonly TextureStage[] TextureState = { new TextureStage() };
 
         private readonly Control RenderWindow;
-        private readonly Bitmap BackBuffer;
-        internal readonly Graphics Canvas;
+        private Bitmap BackBuffer;
+        internal Graphics Canvas;
         private Array Stream;
 
         public Device(int adapter, DeviceType deviceType, Control renderWindow, CreateFlags behaviorFlags, PresentParameters[] presentationParameters)
         {
             RenderWindow = renderWindow;
+            Reset(presentationParameters);
+        }
+
+        /// <summary>
+        /// This device draws into memory and is never lost: it answers true and D3D_OK (0).
+        /// </summary>
+        public bool CheckCooperativeLevel(out int result)
+        {
+            result = 0;
+            return (true);
+        }
+
+        /// <summary>
+        /// Makes a new back buffer of the size that the parameters give.
+        /// </summary>
+        public void Reset(params PresentParameters[] presentationParameters)
+        {
+            Canvas?.Dispose();
+            BackBuffer?.Dispose();
             BackBuffer = new Bitmap(presentationParameters[0].BackBufferWidth, presentationParameters[0].BackBufferHeight);
             Canvas = Graphics.FromImage(BackBuffer);
         }

@@ -142,9 +142,16 @@ namespace Teldalor.UI
 				// The DC is locked only while GDI+ draws the text; the surface cannot be used by
 				// DirectDraw until ReleaseDc.
 				IntPtr ptr = backSurface.GetDc();
-				Graphics gfx = Graphics.FromHdc(ptr);
-				gfx.DrawString(Text, Font, new SolidBrush(color), new RectangleF(FullX + TextX, FullY + TextY, TextDX, TextDY));
-				backSurface.ReleaseDc(ptr);
+				try
+				{
+					using (Graphics gfx = Graphics.FromHdc(ptr))
+					using (SolidBrush brush = new SolidBrush(color))
+						gfx.DrawString(Text, Font, brush, new RectangleF(FullX + TextX, FullY + TextY, TextDX, TextDY));
+				}
+				finally
+				{
+					backSurface.ReleaseDc(ptr);
+				}
 			}
 			else
 			{

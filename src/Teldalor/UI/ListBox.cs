@@ -72,12 +72,19 @@ namespace Teldalor.UI
 				for (int j = 0; j < Items[i].Count; j++)
 				{
 					IntPtr ptr = backSurface.GetDc();
-					Graphics gfx = Graphics.FromHdc(ptr);
-					// A column's width runs to the start of the next column, and the last column
-					// runs to the right edge. Each row needs no more cells than ColumnsX has
-					// entries.
-					gfx.DrawString(Items[i][j], Font, new SolidBrush((SelectedIndex != null && SelectedIndex == i) ? SelectedTextColor : TextColor), new RectangleF(FullX + ColumnsX[j], FullY + LineDY * i, (j < ColumnsX.Count - 1 ? ColumnsX[j + 1] : DX) - ColumnsX[j], LineDY));
-					backSurface.ReleaseDc(ptr);
+					try
+					{
+						using (Graphics gfx = Graphics.FromHdc(ptr))
+						using (SolidBrush brush = new SolidBrush((SelectedIndex != null && SelectedIndex == i) ? SelectedTextColor : TextColor))
+							// A column's width runs to the start of the next column, and the last column
+							// runs to the right edge. Each row needs no more cells than ColumnsX has
+							// entries.
+							gfx.DrawString(Items[i][j], Font, brush, new RectangleF(FullX + ColumnsX[j], FullY + LineDY * i, (j < ColumnsX.Count - 1 ? ColumnsX[j + 1] : DX) - ColumnsX[j], LineDY));
+					}
+					finally
+					{
+						backSurface.ReleaseDc(ptr);
+					}
 				}
 			}
 		}

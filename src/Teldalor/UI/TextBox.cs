@@ -42,10 +42,17 @@ namespace Teldalor.UI
 				backSurface.DrawRoundedBox(FullX, FullY, (int)FullX + DX, (int)FullY + DY, 5, 5);
 			}
 			IntPtr ptr = backSurface.GetDc();
-			Graphics gfx = Graphics.FromHdc(ptr);
-			// Text is inset 5 pixels from every edge of the box.
-			gfx.DrawString(Text(), Font, new SolidBrush(TextColor), new RectangleF(FullX + 5f, FullY + 5f, DX - 10f, DY - 10f));
-			backSurface.ReleaseDc(ptr);
+			try
+			{
+				using (Graphics gfx = Graphics.FromHdc(ptr))
+				using (SolidBrush brush = new SolidBrush(TextColor))
+					// Text is inset 5 pixels from every edge of the box.
+					gfx.DrawString(Text(), Font, brush, new RectangleF(FullX + 5f, FullY + 5f, DX - 10f, DY - 10f));
+			}
+			finally
+			{
+				backSurface.ReleaseDc(ptr);
+			}
 		}
 	}
 }

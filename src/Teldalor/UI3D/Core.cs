@@ -106,7 +106,8 @@ namespace Teldalor.UI3D
         }
 
         /// <summary>
-        /// A new buffer is built per call: 8 vertices form 4 segments (top, bottom, left, right).
+        /// A new buffer is built per call and released after the draw: 8 vertices form 4 segments
+        /// (top, bottom, left, right).
         /// </summary>
         public static void DrawRect(Device dev, int x1, int y1, int x2, int y2, Color color)
         {
@@ -127,6 +128,7 @@ namespace Teldalor.UI3D
             dev.SetStreamSource(0, vb, 0);
             dev.VertexFormat = MyVertex.Format;
             dev.DrawPrimitives(PrimitiveType.LineList, 0, 4);
+            vb.Dispose();
         }
 
         /// <summary>
@@ -148,6 +150,7 @@ namespace Teldalor.UI3D
             dev.SetStreamSource(0, vb, 0);
             dev.VertexFormat = MyVertex.Format;
             dev.DrawPrimitives(PrimitiveType.TriangleList, 0, 2);
+            vb.Dispose();
         }
     }
 }
