@@ -97,9 +97,9 @@ namespace Teldalor.UI3D
 			// inside, otherwise Normal. So pressing outside and dragging in gives Pressed, and
 			// dragging out while held stays Pressed.
 			State = new Simulation.State<ButtonState>(ButtonState.Normal,
-                state => TrueEnabled ? (state == ButtonState.Normal) ? ((bool)MouseInside ? (Core.TheCore.MouseLeftButton ? ButtonState.Pressed : ButtonState.Hovered) : ButtonState.Normal)
-                                                      : (state == ButtonState.Hovered) ? ((bool)MouseInside ? (Core.TheCore.MouseLeftButton ? ButtonState.Pressed : ButtonState.Hovered) : ButtonState.Normal)
-                                                        : (state == ButtonState.Pressed) ? (Core.TheCore.MouseLeftButton ? ButtonState.Pressed : ((bool)MouseInside ? ButtonState.Hovered : ButtonState.Normal))
+                state => TrueEnabled ? (state == ButtonState.Normal) ? (MouseInside ? (Core.TheCore.MouseLeftButton ? ButtonState.Pressed : ButtonState.Hovered) : ButtonState.Normal)
+                                                      : (state == ButtonState.Hovered) ? (MouseInside ? (Core.TheCore.MouseLeftButton ? ButtonState.Pressed : ButtonState.Hovered) : ButtonState.Normal)
+                                                        : (state == ButtonState.Pressed) ? (Core.TheCore.MouseLeftButton ? ButtonState.Pressed : (MouseInside ? ButtonState.Hovered : ButtonState.Normal))
                                                                                          : ButtonState.Normal
                                        : ButtonState.Normal);
             // This sets the static FuncSub shared by every Diff<ButtonState>, so each new Button
@@ -153,8 +153,8 @@ namespace Teldalor.UI3D
                 c2 = PressedFillColor;
             }
             // The fill is drawn before the border so the border stays visible on top of it.
-            Core.FillRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, c2);
-            Core.DrawRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, c);
+            Core.FillRect(dev, FullX, FullY, FullX + DX, FullY + DY, c2);
+            Core.DrawRect(dev, FullX, FullY, FullX + DX, FullY + DY, c);
             //текст
             Color ft = new Color();
             // PressedToHovered is only ever produced by dState, so State itself has just the three
@@ -164,7 +164,7 @@ namespace Teldalor.UI3D
             if (State == ButtonState.Pressed) ft = PressedTextColor;
             // A null sprite lets D3DX draw the text on its own. The text is centred both ways
             // inside the button rectangle.
-            Core.TheCore.D3DXFont.DrawText(null, Text, new System.Drawing.Rectangle((int)FullX, (int)FullY, DX, DY),
+            Core.TheCore.D3DXFont.DrawText(null, Text, new System.Drawing.Rectangle(FullX, FullY, DX, DY),
                 DrawTextFormat.Center | DrawTextFormat.VerticalCenter, ft);
         }
     }
@@ -226,11 +226,11 @@ namespace Teldalor.UI3D
             if (!Transparent)
             {
                 //рамка и заливка
-                Core.FillRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, FillColor);
-                Core.DrawRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, BorderColor);
+                Core.FillRect(dev, FullX, FullY, FullX + DX, FullY + DY, FillColor);
+                Core.DrawRect(dev, FullX, FullY, FullX + DX, FullY + DY, BorderColor);
             }
             //текст
-            Core.TheCore.D3DXFont.DrawText(null, Text(), new System.Drawing.Rectangle((int)FullX + 5, (int)FullY + 5, DX - 10, DY - 10),
+            Core.TheCore.D3DXFont.DrawText(null, Text(), new System.Drawing.Rectangle(FullX + 5, FullY + 5, DX - 10, DY - 10),
                 DrawTextFormat.WordBreak | DrawTextFormat.Left | DrawTextFormat.Top, TextColor);
         }
     }
@@ -317,7 +317,7 @@ namespace Teldalor.UI3D
             // A row is picked only on the frame the press begins inside the list. MouseY is taken
             // relative to the list, so with LineDY 15 a MouseY of 31 gives row 2. LineDY of 0
             // would throw here.
-            if (Core.TheCore.MouseLeftButton && (bool)OnMouseButtonDown) SelectedIndex = (int)MouseY / LineDY;
+            if (Core.TheCore.MouseLeftButton && OnMouseButtonDown) SelectedIndex = MouseY / LineDY;
             // A click below the last row, or Items shrinking afterwards, clears the selection
             // instead of keeping an index past the end.
             if ((SelectedIndex >= Items.Count) && (SelectedIndex != null)) SelectedIndex = null;
@@ -329,8 +329,8 @@ namespace Teldalor.UI3D
             if (!Transparent)
             {
                 //рамка и заливка
-                Core.FillRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, FillColor);
-                Core.DrawRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, BorderColor);
+                Core.FillRect(dev, FullX, FullY, FullX + DX, FullY + DY, FillColor);
+                Core.DrawRect(dev, FullX, FullY, FullX + DX, FullY + DY, BorderColor);
             }
             for (int i = 0; i < Items.Count; i++)
             {
@@ -340,15 +340,15 @@ namespace Teldalor.UI3D
                     if (SelectedIndex == i)
                     {
                         //рамка и заливка выделенной строки
-                        Core.FillRect(dev, (int)FullX, (int)FullY + SelectedIndex.Value * LineDY, (int)FullX + DX, (int)FullY + SelectedIndex.Value * LineDY + LineDY, SelectedFillColor);
-                        Core.DrawRect(dev, (int)FullX, (int)FullY + SelectedIndex.Value * LineDY, (int)FullX + DX, (int)FullY + SelectedIndex.Value * LineDY + LineDY, SelectedBorderColor);
+                        Core.FillRect(dev, FullX, FullY + SelectedIndex.Value * LineDY, FullX + DX, FullY + SelectedIndex.Value * LineDY + LineDY, SelectedFillColor);
+                        Core.DrawRect(dev, FullX, FullY + SelectedIndex.Value * LineDY, FullX + DX, FullY + SelectedIndex.Value * LineDY + LineDY, SelectedBorderColor);
                     }
                 // ColumnsX needs at least as many entries as any row has cells, or indexing
                 // throws. Each column runs to the next column's start, and the last one runs to
                 // DX. With ColumnsX {0, 100} and DX 250, the widths are 100 and 150.
                 for (int j = 0; j < Items[i].Count; j++)
                     //текст
-                    Core.TheCore.D3DXFont.DrawText(null, Items[i][j], new System.Drawing.Rectangle((int)FullX + ColumnsX[j], (int)FullY + LineDY * i, ((j < ColumnsX.Count - 1) ? ColumnsX[j + 1] : DX) - ColumnsX[j], LineDY),
+                    Core.TheCore.D3DXFont.DrawText(null, Items[i][j], new System.Drawing.Rectangle(FullX + ColumnsX[j], FullY + LineDY * i, ((j < ColumnsX.Count - 1) ? ColumnsX[j + 1] : DX) - ColumnsX[j], LineDY),
                         0, ((SelectedIndex != null) && (SelectedIndex == i)) ? SelectedTextColor : TextColor);
             }
         }
@@ -398,13 +398,13 @@ namespace Teldalor.UI3D
         public override void Render(Device dev)
         {
             //заливка
-            Core.FillRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, BackColor);
+            Core.FillRect(dev, FullX, FullY, FullX + DX, FullY + DY, BackColor);
             // The filled width is Progress times DX, truncated. With 0.42 and DX 200 that is 84
             // pixels. Values outside 0 to 1 are not clamped, so they spill beyond the frame or
             // give a negative width.
-            Core.FillRect(dev, (int)FullX, (int)FullY, (int)FullX + (int)(Progress() * DX), (int)FullY + DY, ForeColor);
+            Core.FillRect(dev, FullX, FullY, FullX + (int)(Progress() * DX), FullY + DY, ForeColor);
             //рамка
-            Core.DrawRect(dev, (int)FullX, (int)FullY, (int)FullX + DX, (int)FullY + DY, BorderColor);
+            Core.DrawRect(dev, FullX, FullY, FullX + DX, FullY + DY, BorderColor);
         }
 
         public override Element Update()

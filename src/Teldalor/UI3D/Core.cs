@@ -113,14 +113,14 @@ namespace Teldalor.UI3D
         {
             VertexBuffer vb = new VertexBuffer(typeof(MyVertex), 8, dev, Usage.None, MyVertex.Format, Pool.Managed);
             MyVertex[] v = (MyVertex[])vb.Lock(0, LockFlags.None);
-            v[0] = new MyVertex((float)x1, (float)y1, color.ToArgb());
-            v[1] = new MyVertex((float)x2, (float)y1, color.ToArgb());
-            v[2] = new MyVertex((float)x1, (float)y2, color.ToArgb());
-            v[3] = new MyVertex((float)x2, (float)y2, color.ToArgb());
-            v[4] = new MyVertex((float)x1, (float)y1, color.ToArgb());
-            v[5] = new MyVertex((float)x1, (float)y2, color.ToArgb());
-            v[6] = new MyVertex((float)x2, (float)y1, color.ToArgb());
-            v[7] = new MyVertex((float)x2, (float)y2, color.ToArgb());
+            v[0] = new MyVertex(x1, y1, color.ToArgb());
+            v[1] = new MyVertex(x2, y1, color.ToArgb());
+            v[2] = new MyVertex(x1, y2, color.ToArgb());
+            v[3] = new MyVertex(x2, y2, color.ToArgb());
+            v[4] = new MyVertex(x1, y1, color.ToArgb());
+            v[5] = new MyVertex(x1, y2, color.ToArgb());
+            v[6] = new MyVertex(x2, y1, color.ToArgb());
+            v[7] = new MyVertex(x2, y2, color.ToArgb());
             vb.Unlock();
             // Colour comes from the vertex diffuse only, whatever texture is bound.
             dev.TextureState[0].ColorArgument1 = TextureArgument.Diffuse;
@@ -138,12 +138,12 @@ namespace Teldalor.UI3D
         {
             VertexBuffer vb = new VertexBuffer(typeof(MyVertex), 6, dev, Usage.None, MyVertex.Format, Pool.Managed);
             MyVertex[] v = (MyVertex[])vb.Lock(0, LockFlags.None);
-            v[0] = new MyVertex((float)x1, (float)y1, color.ToArgb());
-            v[1] = new MyVertex((float)x2, (float)y1, color.ToArgb());
-            v[2] = new MyVertex((float)x1, (float)y2, color.ToArgb());
-            v[3] = new MyVertex((float)x2, (float)y2, color.ToArgb());
-            v[4] = new MyVertex((float)x1, (float)y2, color.ToArgb());
-            v[5] = new MyVertex((float)x2, (float)y1, color.ToArgb());
+            v[0] = new MyVertex(x1, y1, color.ToArgb());
+            v[1] = new MyVertex(x2, y1, color.ToArgb());
+            v[2] = new MyVertex(x1, y2, color.ToArgb());
+            v[3] = new MyVertex(x2, y2, color.ToArgb());
+            v[4] = new MyVertex(x1, y2, color.ToArgb());
+            v[5] = new MyVertex(x2, y1, color.ToArgb());
             vb.Unlock();
             dev.TextureState[0].ColorArgument1 = TextureArgument.Diffuse;
             dev.TextureState[0].ColorOperation = TextureOperation.SelectArg1;
