@@ -46,15 +46,15 @@ namespace Teldalor.UI
 			TextY = 5;
 			TextDX = dx - 10;
 			TextDY = dy - 10;
-			BorderColor = Color.FromArgb(-16776961);
-			FillColor = Color.FromArgb(-16777216);
-			TextColor = Color.FromArgb(-256);
-			HoveredBorderColor = Color.FromArgb(-65536);
-			HoveredFillColor = Color.FromArgb(-256);
-			HoveredTextColor = Color.FromArgb(-65536);
-			PressedBorderColor = Color.FromArgb(-16711936);
-			PressedFillColor = Color.FromArgb(-65536);
-			PressedTextColor = Color.FromArgb(-16776961);
+			BorderColor = Color.FromArgb(unchecked((int)0xFF0000FF));
+			FillColor = Color.FromArgb(unchecked((int)0xFF000000));
+			TextColor = Color.FromArgb(unchecked((int)0xFFFFFF00));
+			HoveredBorderColor = Color.FromArgb(unchecked((int)0xFFFF0000));
+			HoveredFillColor = Color.FromArgb(unchecked((int)0xFFFFFF00));
+			HoveredTextColor = Color.FromArgb(unchecked((int)0xFFFF0000));
+			PressedBorderColor = Color.FromArgb(unchecked((int)0xFF00FF00));
+			PressedFillColor = Color.FromArgb(unchecked((int)0xFFFF0000));
+			PressedTextColor = Color.FromArgb(unchecked((int)0xFF0000FF));
 			
 			// Once Pressed, the state stays Pressed while the left button is held, even if the
 			// pointer leaves. Releasing outside goes to Normal, so no click is raised.
@@ -93,8 +93,8 @@ namespace Teldalor.UI
 			// FuncSub is static and shared by every Diff<ButtonState>; every new button sets it
 			// again to the same rule. The pair (Hovered, Pressed) maps to PressedToHovered.
 			Diff<ButtonState>.FuncSub = (a, b) => (a == ButtonState.Hovered && b == ButtonState.Pressed ? ButtonState.PressedToHovered : a);
-			dState = new Diff<ButtonState>(ButtonState.Normal, () => (ButtonState)State);
-			OnMouseClick = new Cached<bool>(() => ((dState == ButtonState.PressedToHovered) ? true : false));
+			dState = new Diff<ButtonState>(ButtonState.Normal, () => State);
+			OnMouseClick = new Cached<bool>(() => (dState == ButtonState.PressedToHovered));
 		}
 		
 		public override void RemoveSimulation()
@@ -129,7 +129,7 @@ namespace Teldalor.UI
 					backSurface.ForeColor = PressedBorderColor;
 					backSurface.FillColor = PressedFillColor;
 				}
-				backSurface.DrawRoundedBox(FullX, FullY, (int)FullX + DX, (int)FullY + DY, 5, 5);
+				backSurface.DrawRoundedBox(FullX, FullY, FullX + DX, FullY + DY, 5, 5);
 				
 				Color color = new Color();
 				if (State == ButtonState.Normal)

@@ -46,22 +46,21 @@ namespace Teldalor.UI
 		{
 			// Windows asking to come forward are collected first, because Root cannot be reordered
 			// while it is being enumerated.
-			List<Element> took = new List<Element>();
+			List<Element> reorder = new List<Element>();
 			foreach (Element el in Root)
 			{
-				Element tmp = el.Update();
-				if (tmp != null) took.Add(tmp);
-				foreach (Element mel in el.Children)
+				Element front = el.Update();
+				if (front != null) reorder.Add(front);
+				foreach (Element child in el.Children)
 				{
-					mel.Update();
+					child.Update();
 				}
 			}
-			foreach (Element el in took)
+			foreach (Element el in reorder)
 			{
-				Element tmp = el;
 				// Moving to the end of Root puts the window on top for drawing and for hit tests.
-				Root.Remove(tmp);
-				Root.Add(tmp);
+				Root.Remove(el);
+				Root.Add(el);
 			}
 		}
 		/// <summary>
@@ -73,9 +72,9 @@ namespace Teldalor.UI
 			{
 				if (el.TrueVisible)
 					el.Render(backSurface);
-				foreach (Element mel in el.Children)
-					if (mel.TrueVisible)
-						mel.Render(backSurface);
+				foreach (Element child in el.Children)
+					if (child.TrueVisible)
+						child.Render(backSurface);
 			}
 		}
 	}

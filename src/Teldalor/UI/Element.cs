@@ -53,23 +53,23 @@ namespace Teldalor.UI
 			// point. Root is walked from the end, since later entries are drawn on top.
 			MouseInside = new Cached<bool>(() =>
 			{
-				if ((int)MouseX < 0 || (int)MouseX >= DX || (int)MouseY < 0 || (int)MouseY >= DY || !(bool)TrueVisible) return false;
+				if (MouseX < 0 || MouseX >= DX || MouseY < 0 || MouseY >= DY || !TrueVisible) return false;
 				else if (Parent == null)
 				{
 					for (int i = Core.TheCore.Root.Count - 1; i >= 0; i--)
 					{
 						Element el = Core.TheCore.Root[i];
 						if (el == this) break;
-						else if ((int)el.MouseX >= 0 && (int)el.MouseX < el.DX && (int)el.MouseY >= 0 && (int)el.MouseY < el.DY && (bool)el.TrueVisible) return false;
+						else if (el.MouseX >= 0 && el.MouseX < el.DX && el.MouseY >= 0 && el.MouseY < el.DY && el.TrueVisible) return false;
 					}
 					// A window does not count as hovered while the pointer is over one of its
 					// visible children, so a click on a button is not also a click on the window.
 					for (int i = Children.Count - 1; i >= 0; i--)
 					{
 						Element el = Children[i];
-						if ((int)el.MouseX >= 0 && (int)el.MouseX < el.DX && (int)el.MouseY >= 0 && (int)el.MouseY < el.DY && (bool)el.TrueVisible) return false;
+						if (el.MouseX >= 0 && el.MouseX < el.DX && el.MouseY >= 0 && el.MouseY < el.DY && el.TrueVisible) return false;
 					}
-					return ((int)MouseX >= 0 && (int)MouseX < DX && (int)MouseY >= 0 && (int)MouseY < DY);
+					return (MouseX >= 0 && MouseX < DX && MouseY >= 0 && MouseY < DY);
 				}
 				else
 				{
@@ -79,9 +79,9 @@ namespace Teldalor.UI
 					{
 						Element el = Core.TheCore.Root[i];
 						if (el == Parent) break;
-						else if ((int)el.MouseX >= 0 && (int)el.MouseX < el.DX && (int)el.MouseY >= 0 && (int)el.MouseY < el.DY && (bool)el.TrueVisible) return false;
+						else if (el.MouseX >= 0 && el.MouseX < el.DX && el.MouseY >= 0 && el.MouseY < el.DY && el.TrueVisible) return false;
 					}
-					return ((int)MouseX >= 0 && (int)MouseX < DX && (int)MouseY >= 0 && (int)MouseY < DY);
+					return (MouseX >= 0 && MouseX < DX && MouseY >= 0 && MouseY < DY);
 				}
 			});
 			
@@ -89,14 +89,14 @@ namespace Teldalor.UI
 			// button still counts as a click on that window for bringing it to the front.
 			MouseInsideTmp = new Cached<bool>(() =>
 			{
-				if ((int)MouseX < 0 || (int)MouseX >= DX || (int)MouseY < 0 || (int)MouseY >= DY || !(bool)TrueVisible) return false;
+				if (MouseX < 0 || MouseX >= DX || MouseY < 0 || MouseY >= DY || !TrueVisible) return false;
 				else if (Parent == null)
 				{
 					for (int i = Core.TheCore.Root.Count - 1; i >= 0; i--)
 					{
 						Element el = Core.TheCore.Root[i];
-						if (el == this) return ((int)MouseX >= 0 && (int)MouseX < DX && (int)MouseY >= 0 && (int)MouseY < DY);
-						else if ((int)el.MouseX >= 0 && (int)el.MouseX < el.DX && (int)el.MouseY >= 0 && (int)el.MouseY < el.DY && (bool)el.TrueVisible) return false;
+						if (el == this) return (MouseX >= 0 && MouseX < DX && MouseY >= 0 && MouseY < DY);
+						else if (el.MouseX >= 0 && el.MouseX < el.DX && el.MouseY >= 0 && el.MouseY < el.DY && el.TrueVisible) return false;
 					}
 					return false;
 				}
@@ -112,11 +112,11 @@ namespace Teldalor.UI
 			
 			// Down and up only fire for an enabled element under the pointer, so a covered element
 			// sees no click.
-			OnMouseButtonDown = new Cached<bool>(() => ((TrueEnabled && MouseInside) ? (bool)Core.TheCore.MouseButtonDown : false));
+			OnMouseButtonDown = new Cached<bool>(() => ((TrueEnabled && MouseInside) ? Core.TheCore.MouseButtonDown : false));
 			
-			OnMouseButtonUp = new Cached<bool>(() => ((TrueEnabled && MouseInside) ? (bool)Core.TheCore.MouseButtonUp : false));
+			OnMouseButtonUp = new Cached<bool>(() => ((TrueEnabled && MouseInside) ? Core.TheCore.MouseButtonUp : false));
 			
-			OnMouseButtonDownTmp = new Cached<bool>(() => ((TrueEnabled && MouseInsideTmp) ? (bool)Core.TheCore.MouseButtonDown : false));
+			OnMouseButtonDownTmp = new Cached<bool>(() => ((TrueEnabled && MouseInsideTmp) ? Core.TheCore.MouseButtonDown : false));
 		}
 		
 		/// <summary>

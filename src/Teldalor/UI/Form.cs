@@ -20,15 +20,15 @@ namespace Teldalor.UI
 			: base(x, y, dx, dy)
 		{
 			Core.TheCore.Root.Add(this);
-			BorderColor = Color.FromArgb(-16776961);
-			FillColor = Color.FromArgb(-16777216);
+			BorderColor = Color.FromArgb(unchecked((int)0xFF0000FF));
+			FillColor = Color.FromArgb(unchecked((int)0xFF000000));
 			// Dragging begins on a left press over the window and ends on a button release over
 			// it; otherwise it keeps its previous value.
 			IsDragging = new State<bool>(false, (state) =>
 			{
 				if (!Core.TheCore.AllowDragging) return false;
-				else if ((bool)OnMouseButtonDown && Core.TheCore.MouseLeftButton) return true;
-				else if ((bool)OnMouseButtonUp) return false;
+				else if (OnMouseButtonDown && Core.TheCore.MouseLeftButton) return true;
+				else if (OnMouseButtonUp) return false;
 				else return state;
 			});
 		}
@@ -43,7 +43,7 @@ namespace Teldalor.UI
 		{
 			// A press on the window or any of its children asks Core to bring it forward; it does
 			// not move during that frame.
-			if ((bool)OnMouseButtonDownTmp) return this;
+			if (OnMouseButtonDownTmp) return this;
 			else
 			{
 				if (IsDragging)

@@ -28,12 +28,12 @@ namespace Teldalor.UI
 			form.Children.Add(this);
 			Parent = form;
 			Font = new Font("Arial", 9f);
-			BorderColor = Color.FromArgb(-16776961);
-			FillColor = Color.FromArgb(-16777216);
-			TextColor = Color.FromArgb(-256);
-			SelectedBorderColor = Color.FromArgb(-65536);
-			SelectedFillColor = Color.FromArgb(-256);
-			SelectedTextColor = Color.FromArgb(-16777216);
+			BorderColor = Color.FromArgb(unchecked((int)0xFF0000FF));
+			FillColor = Color.FromArgb(unchecked((int)0xFF000000));
+			TextColor = Color.FromArgb(unchecked((int)0xFFFFFF00));
+			SelectedBorderColor = Color.FromArgb(unchecked((int)0xFFFF0000));
+			SelectedFillColor = Color.FromArgb(unchecked((int)0xFFFFFF00));
+			SelectedTextColor = Color.FromArgb(unchecked((int)0xFF000000));
 			Transparent = false;
 			SelectedIndex = null;
 			LineDY = 15;
@@ -41,11 +41,11 @@ namespace Teldalor.UI
 		
 		public override Element Update()
 		{
-			if (Core.TheCore.MouseLeftButton && (bool)OnMouseButtonDown)
+			if (Core.TheCore.MouseLeftButton && OnMouseButtonDown)
 			{
 				// The row comes from the pointer's Y within the list; with LineDY 15, a Y of 47
 				// selects row 3.
-				SelectedIndex = (int)MouseY / LineDY;
+				SelectedIndex = MouseY / LineDY;
 			}
 			// A click below the last row clears the selection. A null SelectedIndex compares
 			// false, so it stays null.
@@ -59,7 +59,7 @@ namespace Teldalor.UI
 			{
 				backSurface.ForeColor = BorderColor;
 				backSurface.FillColor = FillColor;
-				backSurface.DrawBox(FullX, FullY, (int)FullX + DX, (int)FullY + DY);
+				backSurface.DrawBox(FullX, FullY, FullX + DX, FullY + DY);
 			}
 			for (int i = 0; i < Items.Count; i++)
 			{
@@ -67,7 +67,7 @@ namespace Teldalor.UI
 				{
 					backSurface.ForeColor = SelectedBorderColor;
 					backSurface.FillColor = SelectedFillColor;
-					backSurface.DrawBox(FullX, FullY + (int)SelectedIndex.Value * LineDY, (int)FullX + DX, (int)FullY + (int)SelectedIndex.Value * LineDY + LineDY);
+					backSurface.DrawBox(FullX, FullY + SelectedIndex.Value * LineDY, FullX + DX, FullY + SelectedIndex.Value * LineDY + LineDY);
 				}
 				for (int j = 0; j < Items[i].Count; j++)
 				{

@@ -20,21 +20,21 @@ namespace Teldalor.UI
 		{
 			form.Children.Add(this);
 			Parent = form;
-			BorderColor = Color.FromArgb(-16776961);
-			BackColor = Color.FromArgb(-1);
-			ForeColor = Color.FromArgb(-16711936);
+			BorderColor = Color.FromArgb(unchecked((int)0xFF0000FF));
+			BackColor = Color.FromArgb(unchecked((int)0xFFFFFFFF));
+			ForeColor = Color.FromArgb(unchecked((int)0xFF00FF00));
 		}
 		
 		public override void Render(Microsoft.DirectX.DirectDraw.Surface backSurface)
 		{
 			backSurface.ForeColor = BorderColor;
 			backSurface.FillColor = BackColor;
-			backSurface.DrawBox(FullX, FullY, (int)FullX + DX, (int)FullY + DY);
+			backSurface.DrawBox(FullX, FullY, FullX + DX, FullY + DY);
 			backSurface.ForeColor = ForeColor;
 			backSurface.FillColor = ForeColor;
 			// The fill is inset 1 pixel inside the border. For example, with DX 200 and progress
 			// 0.5, it reaches FullX + 99.
-			backSurface.DrawBox(FullX + 1, FullY + 1, (int)FullX + (int)(Progress() * DX) - 1, FullY + DY - 1);
+			backSurface.DrawBox(FullX + 1, FullY + 1, FullX + (int)(Progress() * DX) - 1, FullY + DY - 1);
 		}
 
 		public override Element Update()

@@ -22,9 +22,9 @@ namespace Teldalor.UI
 			form.Children.Add(this);
 			Parent = form;
 			Font = new Font("Arial", 9f);
-			BorderColor = Color.FromArgb(-16776961);
-			FillColor = Color.FromArgb(-16777216);
-			TextColor = Color.FromArgb(-256);
+			BorderColor = Color.FromArgb(unchecked((int)0xFF0000FF));
+			FillColor = Color.FromArgb(unchecked((int)0xFF000000));
+			TextColor = Color.FromArgb(unchecked((int)0xFFFFFF00));
 			Transparent = false;
 		}
 		
@@ -39,7 +39,7 @@ namespace Teldalor.UI
 			{
 				backSurface.ForeColor = BorderColor;
 				backSurface.FillColor = FillColor;
-				backSurface.DrawRoundedBox(FullX, FullY, (int)FullX + DX, (int)FullY + DY, 5, 5);
+				backSurface.DrawRoundedBox(FullX, FullY, FullX + DX, FullY + DY, 5, 5);
 			}
 			IntPtr ptr = backSurface.GetDc();
 			try
